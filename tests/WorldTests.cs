@@ -48,11 +48,12 @@ public class WorldTests {
     [Fact]
     public void BuildsTheWorld() {
         TileData[,] lands = Grid<TileData>("lands");
+        StructureData[,] structures = Grid<StructureData>("structures");
         Assert.Equal(225, lands.Cast<TileData>().Distinct().Count());
-        Assert.Equal(225, Grid<StructureData>("structures").Cast<StructureData>().Distinct().Count());
+        Assert.Equal(225, structures.Cast<StructureData>().Distinct().Count());
         foreach (TileData tile in lands) Assert.Same(typeof(TileMap).GetField(tile.terrain).GetValue(Map), Drawn(tile));
         Assert.Equal("Gateless Gate", Tile(7, 7).land_name);
-        Assert.Same(Constants.gate, Drawn(Grid<StructureData>("structures")[7, 7]));
+        Assert.Same(Constants.gate, Drawn(structures[7, 7]));
         Assert.Equal(Centre, Fox);
     }
 
