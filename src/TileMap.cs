@@ -85,7 +85,7 @@ public class TileMap : MonoBehaviour{
         // Replaces the array taken from Hero, so later moves are tracked here and Hero's coords
         // stay unchanged.
         Fox_coords = start_position;
-        Fox.transform.position = GetWorldCoords(new int[] {7,7});
+        Fox.transform.position = GetWorldCoords(start_position);
         // The tile at 7,7 is the centre of the 15-by-15 grid and always gets the gate.
         lands[7,7].structure = "gate";
         lands[7,7].land_name = "Gateless Gate";
