@@ -181,17 +181,15 @@ public class TileMap : MonoBehaviour{
     public void CreateStructure(string structure, int[] coords) {
         int x = coords[0];
         int y = coords[1];
-        TileData new_tile = lands[x, y];
-        new_tile.structure = structure;
+        lands[x, y].structure = structure;
     }
 
     public void OnGUI () {
         int x = Fox_coords[0];
         int y = Fox_coords[1];
         TileData info_tile = lands[x,y];
-        string info_land_name = info_tile.land_name;
         // Labels the harmony value as damage on screen.
-        GUI.Box(new Rect(0, 100, 200, 50), info_land_name + " (" + info_tile.terrain + ")\nDamage: " + info_tile.harmony);   
+        GUI.Box(new Rect(0, 100, 200, 50), info_tile.land_name + " (" + info_tile.terrain + ")\nDamage: " + info_tile.harmony);   
         if(GUI.Button(new Rect(5,200,90,25),"Reset")){
             // Reloads the scene named "World", which builds a new random map and resets the hero.
             Application.LoadLevel("World");
